@@ -83,6 +83,8 @@ public class BagController : MonoBehaviour {
     {
         bagTransform.parent = null;
         Variables.pickedItem = null;
+        // Cleared here: a finished quest is removed with the bag still on the spot, which sends no exit.
+        Variables.isBagDropArea = false;
         player = null;
         GetComponent<Rigidbody>().isKinematic = false;
         GameObject.FindWithTag("AlignedArrow").transform.GetChild(0).GetComponent<ArrowDirectionController>().HideArrow();

@@ -34,6 +34,7 @@ public class CoinLevel1 : Coin {
 			UserPrefs.totalCoins += currencyValue;
 			// Saved on every pickup so the currency total survives a quit.
 			UserPrefs.Save();
+			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().UpdateLabels();
 			Variables.bronzeCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(0);
 			

@@ -32,6 +32,7 @@ public class CoinLevel2 : Coin {
 		{
 			UserPrefs.totalCoins += currencyValue;
 			UserPrefs.Save();
+			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().UpdateLabels();
 			Variables.goldCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(1);
 			

@@ -32,6 +32,7 @@ public class CoinLevel3 : Coin {
 		{
 			UserPrefs.totalCoins += currencyValue;
 			UserPrefs.Save();
+			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().UpdateLabels();
 			Variables.platinumCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(2);
 			

@@ -99,7 +99,7 @@ public class RaceManager : MonoBehaviour
         CancelInvoke();
 		GameObject.FindWithTag ("bg_Time").GetComponent<CanvasGroup> ().alpha = 0;
 		GameObject.FindWithTag ("btn_Hint").GetComponent<HintBtnScript> ().HidePanel ();
-        Invoke("LoadQuestComplete", 2);
+        GameObject.FindWithTag("Hud").GetComponent<EventHandler>().Invoke("LoadQuestComplete", 2);
     } 
 	
 	void UpdateTimerText()

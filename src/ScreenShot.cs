@@ -35,8 +35,9 @@ public class ScreenShot : MonoBehaviour {
 		yield return 0;
 
 		byte[] bytes = texture.EncodeToPNG();
-		// count restarts at 0 each run, so a new session reuses earlier file names.
-		System.IO.File.WriteAllBytes(Application.dataPath + "Desktop/testscreen-" + count + ".png", bytes);
+		// Written in the data folder; count restarts at 0 each run, so a new session reuses earlier
+		// file names.
+		System.IO.File.WriteAllBytes(Path.Combine(Application.dataPath, "testscreen-" + count + ".png"), bytes);
 		count++;
 		// Frees the texture, which would otherwise stay in memory.
 		Destroy(texture);

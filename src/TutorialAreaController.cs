@@ -11,7 +11,7 @@ public class TutorialAreaController : MonoBehaviour {
 	void Awake () {
         if (!UserPrefs.isTutorialFinished)
         {
-            
+            tutorialItemID = System.Array.IndexOf(SingletonForScripts<ChallengeManager>.Instance.tutorialAreas, gameObject);
         }
 
 
@@ -32,6 +32,7 @@ public class TutorialAreaController : MonoBehaviour {
 
     void CompleteTutorialQuest()
     {
+        SingletonForScripts<ChallengeManager>.Instance.UpdateTutorial(tutorialItemID);
     }
 
 }

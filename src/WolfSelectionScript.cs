@@ -53,7 +53,7 @@ public class WolfSelectionScript : MonoBehaviour {
 		Wolves [0] = GameObject.Find ("Wolf_1");
 		Wolves [1] = GameObject.Find ("Wolf_2");
 		Wolves [2] = GameObject.Find ("Wolf_3");
-		
+		Init ();
 	}
 
 	public void Init()
@@ -124,7 +124,7 @@ public class WolfSelectionScript : MonoBehaviour {
 						
 						if(playerSelectionMenu != null)
 						{
-							playerSelectionMenu.GetComponent<PlayerSelectionListener>().SetStats(currWolf);
+							playerSelectionMenu.GetComponent<PlayerStatsHandler>().setStats();
 						}
 
 						iTweenArgs = new Hashtable();

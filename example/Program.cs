@@ -45,7 +45,7 @@ static class Program
 	}
 
 	// Moves the player (tag Player) onto the named object; its body too, so physics agrees.
-	static void Goto(string name)
+	internal static void Goto(string name)
 	{
 		GameObject target = Host.Find(name);
 		GameObject player = GameObject.FindWithTag("Player");

@@ -885,6 +885,11 @@ namespace UnityEngine
 			foreach (Image image in go.GetComponents<Image>()) {
 				if (image.enabled) {
 					string sprite = image.sprite != null ? image.sprite.name : "none";
+					// A sprite made at run time has no name: its texture and the part of it shown say what it is.
+					if (image.sprite != null && string.IsNullOrEmpty(sprite) && image.sprite.texture != null) {
+						sprite = image.sprite.texture.name + " " + image.sprite.rect.width.ToString(CultureInfo.InvariantCulture)
+							+ "x" + image.sprite.rect.height.ToString(CultureInfo.InvariantCulture);
+					}
 					sb.Append(go.name).Append(": ").Append(sprite).Append(", ")
 						.Append(image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture)).Append('\n');
 				}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,14 +44,25 @@ static class Run
 		Wait(2);
 	}
 
+	// The runtime does not run a type initializer twice (TypeInitializer.Invoke does nothing), so each
+	// field's first value is kept, arrays and tables copied, and put back on every new run.
+	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
+
 	static void Fresh(Type type)
 	{
 		foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
 			if (!field.IsLiteral && !field.IsInitOnly) {
-				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				if (!initial.TryGetValue(field, out object value)) {
+					initial[field] = value = Copy(field.GetValue(null));
+				}
+				field.SetValue(null, Copy(value));
 			}
 		}
-		type.TypeInitializer?.Invoke(null, null);
+	}
+
+	static object Copy(object value)
+	{
+		return value is ICloneable copy && !(value is string) ? copy.Clone() : value;
 	}
 
 	public static void Tap(string name)

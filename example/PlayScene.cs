@@ -401,6 +401,7 @@ public static partial class Scenes
 	{
 		Vector3 at = parent.transform.position;
 		GameObject effect = Build.Obj(name, parent, null, at.x, at.y + 1, at.z);
+		effect.AddComponent<ParticleSystem>();
 		effect.SetActive(false);
 		return effect;
 	}

@@ -38,9 +38,9 @@ public class CoinLevel1 : Coin {
 			Variables.bronzeCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(0);
 			
-			// Once 6 bronze coins are collected a respawn is requested; the counter is not reset
+			// Once 5 bronze coins are collected a respawn is requested; the counter is not reset
 			// here.
-			if(Variables.bronzeCoinsCollected >= 6)
+			if(Variables.bronzeCoinsCollected >= 5)
 			{
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnBronzeCoins();
 			}

@@ -36,8 +36,8 @@ public class CoinLevel2 : Coin {
 			Variables.goldCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(1);
 			
-			// The gold respawn triggers at 4 pickups; the counter is not reset here.
-			if(Variables.goldCoinsCollected >= 4)
+			// The gold respawn triggers at 3 pickups; the counter is not reset here.
+			if(Variables.goldCoinsCollected >= 3)
 			{
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnGoldCoins();
 			}

@@ -36,8 +36,8 @@ public class CoinLevel3 : Coin {
 			Variables.platinumCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(2);
 			
-			// The platinum respawn triggers at 3 pickups; the counter is not reset here.
-			if(Variables.platinumCoinsCollected >= 3)
+			// The platinum respawn triggers at 2 pickups; the counter is not reset here.
+			if(Variables.platinumCoinsCollected >= 2)
 			{
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnPlatinumCoins();
 			}

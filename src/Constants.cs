@@ -22,18 +22,19 @@ public static class Constants {
 	// Fractions of a full stats bar.
 	public static readonly float[] speed = { 0.55f, 0.7f, 0.85f, 1f };
 
-	// Seconds per challenge: a chase 60, a bomb 70, a bag 80.
+	// Seconds per challenge: a chase 86, a bomb 87, a bag 88: with the countdown and the
+	// camera cut a challenge runs out about 100 s after it is accepted.
 	public static readonly int[][] CHALLENGE_TIMER = {
-		new int[] { 60, 60, 80 },
-		new int[] { 70, 60 },
-		new int[] { 60, 70, 60, 60, 80 },
-		new int[] { 60, 60 },
-		new int[] { 80, 60 },
-		new int[] { 60, 70 },
-		new int[] { 60, 70 },
-		new int[] { 60, 80 },
-		new int[] { 70, 80 },
-		new int[] { 60, 80 }
+		new int[] { 86, 86, 88 },
+		new int[] { 87, 86 },
+		new int[] { 86, 87, 86, 86, 88 },
+		new int[] { 86, 86 },
+		new int[] { 88, 86 },
+		new int[] { 86, 87 },
+		new int[] { 86, 87 },
+		new int[] { 86, 88 },
+		new int[] { 87, 88 },
+		new int[] { 86, 88 }
 	};
 
 	public static readonly int[][] CHALLENGE_SCORES = {

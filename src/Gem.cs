@@ -47,8 +47,8 @@ public class Gem : Collectible {
 			GameObject.FindWithTag("lbl_GemsHUD").GetComponent<Text>().text = UserPrefs.totalGems.ToString();
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(3);
 			
-			// Respawn is requested once 3 gems are collected.
-			if(Variables.gemsCollected >= 3)
+			// Respawn is requested once 2 gems are collected.
+			if(Variables.gemsCollected >= 2)
 			{
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnGems();
 			}

@@ -193,6 +193,8 @@ public class MenuManager : SingeltonBase<MenuManager>
 	public void BackButtonHandling ()
 	{
 		GameObject go = GameObject.FindWithTag ("LevelThankyou");
+		// An open buy popup is closed too, as the selection menu's own Back button does.
+		if (go == null) go = GameObject.FindWithTag ("BuyPopup");
 		
 		if (go != null) {
 			Destroy (go);

@@ -8,14 +8,11 @@ namespace UnityEngine
 	{
 		public Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public Dictionary<string, float> floats = new Dictionary<string, float>();
-		public Dictionary<string, int> ints = new Dictionary<string, int>();
 		// Triggers set and not yet reset.
 		public Dictionary<string, bool> triggers = new Dictionary<string, bool>();
 		// Layer names, in order (index 0 is the base layer), and state names, as the scene declares them.
 		public List<string> layers = new List<string>();
 		public List<string> states = new List<string>();
-		public float speed = 1f;
-		public bool applyRootMotion;
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 
@@ -27,32 +24,13 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { floats[name] = value; }
 
-		public void SetFloat(string name, float value, float dampTime, float deltaTime) { floats[name] = value; }
-
 		public float GetFloat(string name)
 		{
 			float value;
 			return floats.TryGetValue(name, out value) ? value : 0f;
 		}
 
-		public void SetInteger(string name, int value) { ints[name] = value; }
-
-		public int GetInteger(string name)
-		{
-			int value;
-			return ints.TryGetValue(name, out value) ? value : 0;
-		}
-
 		public void SetTrigger(string name) { triggers[name] = true; }
-
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-
-		// Whether the trigger was set and not reset (the stand-in never consumes it).
-		public bool IsTriggerSet(string name)
-		{
-			bool value;
-			return triggers.TryGetValue(name, out value) && value;
-		}
 
 		// A stable hash of the name (CRC-32, as an int).
 		public static int StringToHash(string name)

@@ -11,21 +11,6 @@ namespace UnityEngine
 			get { return dataPathValue; }
 		}
 
-		public static string persistentDataPath
-		{
-			get { return dataPathValue; }
-		}
-
-		public static string loadedLevelName
-		{
-			get { return Host.SceneName; }
-		}
-
-		public static bool isPlaying
-		{
-			get { return true; }
-		}
-
 		public static void LoadLevel(string name)
 		{
 			Host.RequestLoad(name, null);

@@ -6,8 +6,6 @@ namespace UnityEngine
 	// A named placeholder for a sound.
 	public class AudioClip : Object
 	{
-		public float length;
-
 		public AudioClip()
 		{
 		}
@@ -20,9 +18,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool mute;
 		public float volume = 1f;
-		public float pitch = 1f;
-		public bool loop;
-		public bool playOnAwake = true;
 		[NonSerialized] bool m_Playing;
 
 		public bool isPlaying
@@ -56,17 +51,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
 		public void PlayOneShot(AudioClip clip)
-		{
-			Report("playOneShot", clip);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			Report("playOneShot", clip);
 		}
@@ -74,11 +59,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			Report("stop", clip);
-			m_Playing = false;
-		}
-
-		public void Pause()
-		{
 			m_Playing = false;
 		}
 	}

@@ -6,11 +6,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float depth;
 
 		// The first enabled camera on an active scene object tagged "MainCamera", or null.
 		public static Camera main
@@ -29,16 +24,6 @@ namespace UnityEngine
 		public float aspect
 		{
 			get { return (float)Screen.width / Screen.height; }
-		}
-
-		public int pixelWidth
-		{
-			get { return Screen.width; }
-		}
-
-		public int pixelHeight
-		{
-			get { return Screen.height; }
 		}
 
 		float TanHalf()
@@ -68,20 +53,6 @@ namespace UnityEngine
 			float nx = local.x / (depth * t * aspect);
 			float ny = local.y / (depth * t);
 			return new Vector3((nx + 1f) * 0.5f * Screen.width, (ny + 1f) * 0.5f * Screen.height, local.z);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			Ray ray = ScreenPointToRay(position);
-			Vector3 local = Quaternion.Inverse(transform.rotation) * ray.direction;
-			float along = local.z > 1E-6f ? position.z / local.z : position.z;
-			return ray.GetPoint(along);
-		}
-
-		public Vector3 WorldToViewportPoint(Vector3 position)
-		{
-			Vector3 p = WorldToScreenPoint(position);
-			return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
 		}
 	}
 }

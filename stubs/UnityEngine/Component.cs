@@ -22,12 +22,6 @@ namespace UnityEngine
 			get { return gameObjectRef != null ? gameObjectRef.transform : null; }
 		}
 
-		public string tag
-		{
-			get { return gameObjectRef.tag; }
-			set { gameObjectRef.tag = value; }
-		}
-
 		public bool CompareTag(string tag)
 		{
 			return gameObjectRef.CompareTag(tag);
@@ -36,36 +30,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return gameObjectRef.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObjectRef.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return gameObjectRef.GetComponents<T>();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return gameObjectRef.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return gameObjectRef.GetComponentsInChildren<T>();
-		}
-
-		public void SendMessage(string methodName)
-		{
-			gameObjectRef.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObjectRef.SendMessage(methodName, value);
 		}
 	}
 
@@ -77,11 +41,6 @@ namespace UnityEngine
 		{
 			get { return enabledValue; }
 			set { enabledValue = value; }
-		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return enabledValue && gameObjectRef != null && gameObjectRef.activeInHierarchy; }
 		}
 	}
 
@@ -107,19 +66,9 @@ namespace UnityEngine
 			Host.CancelInvokes(this, methodName);
 		}
 
-		public bool IsInvoking(string methodName)
-		{
-			return Host.IsInvoking(this, methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Host.StartCoroutine(this, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this);
 		}
 
 		public static void print(object message)

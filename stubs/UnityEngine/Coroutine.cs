@@ -29,17 +29,10 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
-		public bool allowSceneActivation = true;
-		public int priority;
 
 		public bool isDone
 		{
 			get { return done; }
-		}
-
-		public float progress
-		{
-			get { return done ? 1f : 0f; }
 		}
 	}
 

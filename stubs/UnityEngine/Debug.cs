@@ -15,41 +15,16 @@ namespace UnityEngine
 			Host.Print(Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Host.Print("Warning: " + Text(message));
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Host.CountError();
 			Host.Print("Error: " + Text(message));
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
 		public static void LogException(Exception exception)
 		{
 			Host.CountError();
 			Host.Print("Exception: " + Host.Describe(exception));
-		}
-
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
 		}
 	}
 }

@@ -124,16 +124,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in ComponentList) {
-				if (!c.removed && type.IsInstanceOfType(c)) {
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();
@@ -167,29 +157,6 @@ namespace UnityEngine
 				}
 			}
 			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			List<T> found = new List<T>();
-			CollectInChildren(found, includeInactive);
-			return found.ToArray();
-		}
-
-		void CollectInChildren<T>(List<T> found, bool includeInactive)
-		{
-			if (!includeInactive && !activeInHierarchy) {
-				return;
-			}
-			found.AddRange(GetComponents<T>());
-			foreach (Transform child in transformValue.ChildList) {
-				child.gameObjectRef.CollectInChildren(found, includeInactive);
-			}
 		}
 
 		// ---- Messages ----

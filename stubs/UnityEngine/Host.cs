@@ -423,6 +423,17 @@ namespace UnityEngine
 			e.method = m;
 			e.due = Time.timeValue + time;
 			e.rate = repeatRate < 0f ? -1.0 : Math.Max(repeatRate, 1E-5f);
+			// A time of 0 fires at once, as the scripts expect ("the first tick fires at once").
+			if (time <= 0f && target.gameObjectRef.activeInHierarchy) {
+				if (e.rate < 0) {
+					Call(target, m, null);
+					return;
+				}
+				e.due += e.rate;
+				invokes.Add(e);
+				Call(target, m, null);
+				return;
+			}
 			invokes.Add(e);
 		}
 
@@ -434,16 +445,6 @@ namespace UnityEngine
 				}
 			}
 			invokes.RemoveAll(e => e.cancelled);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string methodName)
-		{
-			foreach (InvokeEntry e in invokes) {
-				if (!e.cancelled && ReferenceEquals(e.target, target) && (methodName == null || e.method.Name == methodName)) {
-					return true;
-				}
-			}
-			return false;
 		}
 
 		// Due invokes in order of their due time; those on inactive objects wait.
@@ -477,7 +478,6 @@ namespace UnityEngine
 
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static long pass;
-		static bool inFrame;
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -507,15 +507,6 @@ namespace UnityEngine
 			return open >= 0 && close > open ? n.Substring(open + 1, close - open - 1) : n;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine co in coroutines) {
-				if (ReferenceEquals(co.owner, owner)) {
-					co.done = true;
-				}
-			}
-		}
-
 		static void Step(Coroutine co)
 		{
 			try {
@@ -529,8 +520,7 @@ namespace UnityEngine
 				return;
 			}
 			object y = co.routine.Current;
-			// A tap or call between frames belongs to the next frame: "next frame" is the one after it.
-			co.frame = inFrame ? Time.frameCountValue : Time.frameCountValue + 1;
+			co.frame = Time.frameCountValue;
 			co.pass = pass;
 			co.inner = null;
 			co.operation = null;
@@ -649,22 +639,22 @@ namespace UnityEngine
 		// One frame of 0.02 s (game time scaled by Time.timeScale).
 		public static void Frame()
 		{
-			inFrame = true;
-			try {
-				FrameBody();
-			} finally {
-				inFrame = false;
-			}
-		}
-
-		static void FrameBody()
-		{
 			Time.frameCountValue++;
-			Time.unscaledDeltaTimeValue = FrameTime;
-			Time.unscaledTimeValue += FrameTime;
 			Time.deltaTimeValue = FrameTime * Time.timeScale;
 			Time.timeValue += Time.deltaTimeValue;
 
+			// The end of the last frame: a scene it asked for (or a tap since, which belongs to it) loads.
+			if (pendingLoad != null) {
+				string name = pendingLoad;
+				AsyncOperation op = pendingOp;
+				pendingLoad = null;
+				pendingOp = null;
+				LoadSceneNow(name);
+				if (op != null) {
+					op.done = true;
+				}
+				RemoveDestroyed();
+			}
 			RunStarts();
 			if (Time.deltaTimeValue > 0f) {
 				CallAll(m => m.fixedUpdate);
@@ -686,17 +676,6 @@ namespace UnityEngine
 			ResumeCoroutines(Coroutine.Wait.EndOfFrame);
 
 			RemoveDestroyed();
-			if (pendingLoad != null) {
-				string name = pendingLoad;
-				AsyncOperation op = pendingOp;
-				pendingLoad = null;
-				pendingOp = null;
-				LoadSceneNow(name);
-				if (op != null) {
-					op.done = true;
-				}
-				RemoveDestroyed();
-			}
 			Input.Clear();
 		}
 
@@ -738,7 +717,7 @@ namespace UnityEngine
 			return path != null && prefabs.TryGetValue(path, out go) && !go.removed ? go : null;
 		}
 
-		// Application.LoadLevel and LoadLevelAsync: at the end of the frame.
+		// Application.LoadLevel and LoadLevelAsync: at the end of the frame, before the next one starts.
 		internal static void RequestLoad(string name, AsyncOperation op)
 		{
 			if (name == null || !scenes.ContainsKey(name)) {
@@ -894,6 +873,12 @@ namespace UnityEngine
 						.Append(image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture)).Append('\n');
 				}
 			}
+			// A particle effect is seen while it lives.
+			foreach (ParticleSystem particles in go.GetComponents<ParticleSystem>()) {
+				if (particles.IsAlive()) {
+					sb.Append("effect ").Append(go.name).Append('\n');
+				}
+			}
 			foreach (Transform child in go.transform.ChildList.ToArray()) {
 				LookAt(child.gameObjectRef, sb);
 			}
@@ -926,7 +911,6 @@ namespace UnityEngine
 			building = false;
 			assetDepth = 0;
 			pass = 0;
-			inFrame = false;
 			Time.Reset();
 			Input.Clear();
 			Input.mousePos = new Vector3(0f, 0f, 0f);

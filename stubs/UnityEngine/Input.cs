@@ -7,49 +7,13 @@ namespace UnityEngine
 	// Key codes with the engine's values.
 	public enum KeyCode
 	{
-		None = 0,
 		Backspace = 8,
 		Tab = 9,
 		Return = 13,
 		Pause = 19,
 		Escape = 27,
 		Space = 32,
-		Alpha0 = 48,
-		Alpha1 = 49,
-		Alpha2 = 50,
-		Alpha3 = 51,
-		Alpha4 = 52,
-		Alpha5 = 53,
-		Alpha6 = 54,
-		Alpha7 = 55,
-		Alpha8 = 56,
-		Alpha9 = 57,
-		A = 97,
-		B = 98,
-		C = 99,
-		D = 100,
-		E = 101,
-		F = 102,
-		G = 103,
-		H = 104,
-		I = 105,
-		J = 106,
 		K = 107,
-		L = 108,
-		M = 109,
-		N = 110,
-		O = 111,
-		P = 112,
-		Q = 113,
-		R = 114,
-		S = 115,
-		T = 116,
-		U = 117,
-		V = 118,
-		W = 119,
-		X = 120,
-		Y = 121,
-		Z = 122,
 		Delete = 127,
 		UpArrow = 273,
 		DownArrow = 274,
@@ -126,52 +90,10 @@ namespace UnityEngine
 			return GetKeyDown(KeyFromName(name));
 		}
 
-		// A key is held only during the frame it was delivered.
-		public static bool GetKey(KeyCode key)
-		{
-			return GetKeyDown(key);
-		}
-
-		public static bool GetKey(string name)
-		{
-			return GetKeyDown(KeyFromName(name));
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return false;
-		}
-
-		public static bool GetKeyUp(string name)
-		{
-			KeyFromName(name);
-			return false;
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return keysDown.Count > 0 || mouseDown; }
-		}
-
-		public static bool anyKey
-		{
-			get { return anyKeyDown; }
-		}
-
 		// Only button 0 (the touch) is ever down.
 		public static bool GetMouseButtonDown(int button)
 		{
 			return button == 0 && mouseDown;
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && mouseDown;
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return false;
 		}
 
 		public static Vector3 mousePosition
@@ -198,12 +120,5 @@ namespace UnityEngine
 		{
 			get { return 720; }
 		}
-
-		public static float dpi
-		{
-			get { return 96f; }
-		}
-
-		public static int sleepTimeout { get; set; }
 	}
 }

@@ -38,16 +38,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 min, max;
-				WorldBox(out min, out max);
-				return new Bounds((min + max) * 0.5f, max - min);
-			}
-		}
-
 		internal int Id
 		{
 			get
@@ -83,11 +73,6 @@ namespace UnityEngine
 		{
 			min = transform.position;
 			max = min;
-		}
-
-		public Vector3 ClosestPoint(Vector3 position)
-		{
-			return ClosestPointTo(position);
 		}
 
 		internal virtual Vector3 ClosestPointTo(Vector3 p)
@@ -245,10 +230,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
-		public float mass = 1f;
-		public float drag;
-		public float angularDrag = 0.05f;
 		[NonSerialized] internal bool hasMove;
 		[NonSerialized] internal Vector3 pendingMove;
 		[NonSerialized] internal bool hasLast;
@@ -261,84 +242,20 @@ namespace UnityEngine
 			set { transform.position = value; }
 		}
 
-		public Quaternion rotation
-		{
-			get { return transform.rotation; }
-			set { transform.rotation = value; }
-		}
-
-		// Displacement over the last physics step divided by the fixed step.
-		public Vector3 velocity
-		{
-			get { return m_Velocity; }
-			set { m_Velocity = value; }
-		}
-
-		public Vector3 angularVelocity { get; set; }
-
 		// Moves the transform at the next physics step.
 		public void MovePosition(Vector3 position)
 		{
 			pendingMove = position;
 			hasMove = true;
 		}
-
-		public void MoveRotation(Quaternion rot)
-		{
-			transform.rotation = rot;
-		}
-
-		public void AddForce(Vector3 force)
-		{
-		}
-
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-		}
-
-		public void AddForce(float x, float y, float z)
-		{
-		}
-
-		public void AddRelativeForce(Vector3 force)
-		{
-		}
-
-		public void AddTorque(Vector3 torque)
-		{
-		}
-
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
-		{
-		}
-
-		public void Sleep()
-		{
-		}
-
-		public void WakeUp()
-		{
-		}
-	}
-
-	public enum ForceMode
-	{
-		Force = 0,
-		Acceleration = 5,
-		Impulse = 1,
-		VelocityChange = 2
 	}
 
 	public struct ContactPoint
 	{
 		internal Vector3 m_Point;
-		internal Vector3 m_Normal;
-		internal Collider m_ThisCollider;
 		internal Collider m_OtherCollider;
 
 		public Vector3 point { get { return m_Point; } }
-		public Vector3 normal { get { return m_Normal; } }
-		public Collider thisCollider { get { return m_ThisCollider; } }
 		public Collider otherCollider { get { return m_OtherCollider; } }
 	}
 
@@ -347,14 +264,11 @@ namespace UnityEngine
 	{
 		internal GameObject m_GameObject;
 		internal Collider m_Collider;
-		internal Rigidbody m_Rigidbody;
 		internal Vector3 m_RelativeVelocity;
 		internal ContactPoint[] m_Contacts;
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Collider collider { get { return m_Collider; } }
-		public Rigidbody rigidbody { get { return m_Rigidbody; } }
-		public Transform transform { get { return m_GameObject != null ? m_GameObject.transform : null; } }
 		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
 		public ContactPoint[] contacts { get { return m_Contacts; } }
 	}
@@ -362,7 +276,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		internal static int nextId;
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		sealed class Contact
 		{
@@ -387,13 +300,6 @@ namespace UnityEngine
 			return ((long)i << 32) | (uint)j;
 		}
 
-		// Forgets contacts and ignored pairs (a fresh start).
-		internal static void Reset()
-		{
-			contacts.Clear();
-			ignored.Clear();
-		}
-
 		public static void IgnoreCollision(Collider collider1, Collider collider2)
 		{
 			IgnoreCollision(collider1, collider2, true);
@@ -411,14 +317,6 @@ namespace UnityEngine
 			} else {
 				ignored.Remove(key);
 			}
-		}
-
-		public static bool GetIgnoreCollision(Collider collider1, Collider collider2)
-		{
-			if (collider1 == null || collider2 == null) {
-				return false;
-			}
-			return ignored.Contains(Key(collider1, collider2));
 		}
 
 		// Enabled colliders on active scene objects.
@@ -472,40 +370,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		public static bool Raycast(Ray ray)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, float.PositiveInfinity);
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, maxDistance);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, maxDistance);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 		}
 
 		// Every enabled collider on an active scene object that touches the sphere (triggers included).
@@ -624,14 +488,11 @@ namespace UnityEngine
 		{
 			Collision collision = new Collision();
 			collision.m_Collider = other;
-			collision.m_Rigidbody = otherBody;
 			// As in the engine: the other body's object when it has one, else the other collider's object.
 			collision.m_GameObject = otherBody != null ? otherBody.gameObject : other.gameObject;
 			collision.m_RelativeVelocity = relativeVelocity;
 			ContactPoint contact = new ContactPoint();
 			contact.m_Point = point;
-			contact.m_Normal = normal;
-			contact.m_ThisCollider = self;
 			contact.m_OtherCollider = other;
 			collision.m_Contacts = new ContactPoint[] { contact };
 			return collision;

@@ -28,22 +28,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			values[key] = value;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			values[key] = value ?? "";
@@ -63,16 +47,6 @@ namespace UnityEngine
 		public static bool HasKey(string key)
 		{
 			return values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			values.Clear();
 		}
 
 		// One line a key: type, key and value separated by tabs, escaped.

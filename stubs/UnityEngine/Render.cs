@@ -10,10 +10,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 
-		public Material()
-		{
-		}
-
 		public Material(Material source)
 		{
 			if (source != null) {
@@ -54,21 +50,6 @@ namespace UnityEngine
 				m_Instanced = true;
 			}
 		}
-
-		public Material sharedMaterial
-		{
-			get { return m_Material; }
-			set
-			{
-				m_Material = value;
-				m_Instanced = false;
-			}
-		}
-
-		public Bounds bounds
-		{
-			get { return new Bounds(transform.position, Vector3.zero); }
-		}
 	}
 
 	public class MeshRenderer : Renderer
@@ -95,10 +76,8 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
 		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
+		RGBA32 = 4
 	}
 
 	// Pixels kept as bytes, 4 per pixel (r, g, b, a), row 0 at the bottom as in the engine.
@@ -124,25 +103,9 @@ namespace UnityEngine
 			m_Pixels = new byte[m_Width * m_Height * 4];
 		}
 
-		public TextureFormat format
-		{
-			get { return m_Format; }
-		}
-
 		bool HasAlpha
 		{
 			get { return m_Format != TextureFormat.RGB24; }
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			if (m_Width == 0 || m_Height == 0) {
-				return Color.clear;
-			}
-			x = Mathf.Clamp(x, 0, m_Width - 1);
-			y = Mathf.Clamp(y, 0, m_Height - 1);
-			int i = (y * m_Width + x) * 4;
-			return new Color(m_Pixels[i] / 255f, m_Pixels[i + 1] / 255f, m_Pixels[i + 2] / 255f, HasAlpha ? m_Pixels[i + 3] / 255f : 1f);
 		}
 
 		public void SetPixel(int x, int y, Color color)
@@ -174,33 +137,13 @@ namespace UnityEngine
 			}
 		}
 
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-		{
-			ReadPixels(source, destX, destY);
-		}
-
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
-		{
-		}
-
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
 		{
 		}
 
 		// New size; the pixels are cleared.
 		public bool Resize(int width, int height)
 		{
-			Allocate(width, height);
-			return true;
-		}
-
-		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-		{
-			m_Format = format;
 			Allocate(width, height);
 			return true;
 		}
@@ -308,7 +251,6 @@ namespace UnityEngine
 	{
 		Texture2D m_Texture;
 		Rect m_Rect;
-		Vector2 m_Pivot;
 
 		Sprite()
 		{
@@ -316,21 +258,10 @@ namespace UnityEngine
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return Create(texture, rect, pivot, 100f);
-		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-		{
 			Sprite sprite = new Sprite();
 			sprite.m_Texture = texture;
 			sprite.m_Rect = rect;
-			sprite.m_Pivot = pivot;
 			return sprite;
-		}
-
-		public Texture2D texture
-		{
-			get { return m_Texture; }
 		}
 
 		public Rect rect
@@ -338,9 +269,9 @@ namespace UnityEngine
 			get { return m_Rect; }
 		}
 
-		public Vector2 pivot
+		public Texture2D texture
 		{
-			get { return m_Pivot; }
+			get { return m_Texture; }
 		}
 	}
 
@@ -352,16 +283,6 @@ namespace UnityEngine
 		[NonSerialized] float m_StopTime;
 
 		public const float Lifetime = 1f;
-
-		public bool isPlaying
-		{
-			get { return !m_Stopped; }
-		}
-
-		public bool isStopped
-		{
-			get { return m_Stopped; }
-		}
 
 		bool SelfAlive()
 		{
@@ -411,21 +332,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Play()
-		{
-			Play(true);
-		}
-
-		public void Play(bool withChildren)
-		{
-			m_Stopped = false;
-			if (withChildren) {
-				foreach (ParticleSystem child in Children()) {
-					child.m_Stopped = false;
-				}
-			}
-		}
-
 		// Systems on the active descendants of this object.
 		System.Collections.Generic.List<ParticleSystem> Children()
 		{
@@ -453,8 +359,5 @@ namespace UnityEngine
 	public class ConstantForce : Behaviour
 	{
 		public Vector3 force;
-		public Vector3 relativeForce;
-		public Vector3 torque;
-		public Vector3 relativeTorque;
 	}
 }

@@ -9,11 +9,6 @@ namespace UnityEngine
 			return Host.Prefab(path);
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Host.Prefab(path) as T;
-		}
-
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			AsyncOperation op = new AsyncOperation();

@@ -5,9 +5,7 @@ namespace UnityEngine
 	{
 		// Kept in double so that long runs do not drift; read as float, as the engine gives them.
 		internal static double timeValue;
-		internal static double unscaledTimeValue;
 		internal static float deltaTimeValue;
-		internal static float unscaledDeltaTimeValue;
 		internal static int frameCountValue;
 		static float timeScaleValue = 1f;
 
@@ -21,16 +19,6 @@ namespace UnityEngine
 			get { return deltaTimeValue; }
 		}
 
-		public static float unscaledTime
-		{
-			get { return (float)unscaledTimeValue; }
-		}
-
-		public static float unscaledDeltaTime
-		{
-			get { return unscaledDeltaTimeValue; }
-		}
-
 		public static float timeScale
 		{
 			get { return timeScaleValue; }
@@ -39,17 +27,10 @@ namespace UnityEngine
 
 		public static float fixedDeltaTime = 0.02f;
 
-		public static int frameCount
-		{
-			get { return frameCountValue; }
-		}
-
 		internal static void Reset()
 		{
 			timeValue = 0;
-			unscaledTimeValue = 0;
 			deltaTimeValue = 0f;
-			unscaledDeltaTimeValue = 0f;
 			frameCountValue = 0;
 			timeScaleValue = 1f;
 			fixedDeltaTime = 0.02f;

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public enum Space
 	{
-		World = 0,
 		Self = 1
 	}
 
@@ -81,16 +80,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * new Vector3(1f, 0f, 0f); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * new Vector3(0f, 1f, 0f); }
-		}
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, point);
@@ -101,16 +90,6 @@ namespace UnityEngine
 			Vector3 local = Quaternion.Inverse(rotation) * (point - position);
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
-		}
-
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
 		}
 
 		static float Div(float a, float b)
@@ -125,11 +104,6 @@ namespace UnityEngine
 			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
 		}
 
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(eulers);
@@ -138,11 +112,6 @@ namespace UnityEngine
 			} else {
 				rotation = q * rotation;
 			}
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			position = position + rotation * translation;
 		}
 
 		public void LookAt(Vector3 worldPosition)
@@ -166,11 +135,6 @@ namespace UnityEngine
 		{
 			get { return parentRef; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
@@ -256,16 +220,6 @@ namespace UnityEngine
 		public Transform FindChild(string name)
 		{
 			return Find(name);
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentRef) {
-				if (ReferenceEquals(t, parent)) {
-					return true;
-				}
-			}
-			return false;
 		}
 
 		public IEnumerator GetEnumerator()

@@ -8,14 +8,11 @@ namespace UnityEngine.UI
 	public class Text : MonoBehaviour
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public int fontSize = 14;
 	}
 
 	public class Image : MonoBehaviour
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 		float m_FillAmount = 1f;
 
 		// Kept within 0..1, as in the engine.
@@ -28,9 +25,7 @@ namespace UnityEngine.UI
 
 	public struct SpriteState
 	{
-		public Sprite highlightedSprite;
 		public Sprite pressedSprite;
-		public Sprite disabledSprite;
 	}
 
 	// One click handler set in the scene, as an editor "persistent call": target.method(argument).
@@ -131,33 +126,27 @@ namespace UnityEngine
 		public float alpha = 1f;
 		public bool interactable = true;
 		public bool blocksRaycasts = true;
-		public bool ignoreParentGroups;
 	}
 
 	public enum RenderMode
 	{
 		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
+		ScreenSpaceCamera = 1
 	}
 
 	public class Canvas : Behaviour
 	{
 		public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
 		public Camera worldCamera;
-		public int sortingOrder;
 	}
 
 	public class GUITexture : Behaviour
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture;
 	}
 
 	public enum ScaleMode
 	{
-		StretchToFill = 0,
-		ScaleAndCrop = 1,
 		ScaleToFit = 2
 	}
 
@@ -165,7 +154,6 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static List<KeyValuePair<Rect, Texture>> Drawn = new List<KeyValuePair<Rect, Texture>>();
-		public static Color color = Color.white;
 
 		public static void DrawTexture(Rect position, Texture image)
 		{
@@ -173,16 +161,6 @@ namespace UnityEngine
 		}
 
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
-		{
-			Drawn.Add(new KeyValuePair<Rect, Texture>(position, image));
-		}
-
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
-		{
-			Drawn.Add(new KeyValuePair<Rect, Texture>(position, image));
-		}
-
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
 		{
 			Drawn.Add(new KeyValuePair<Rect, Texture>(position, image));
 		}

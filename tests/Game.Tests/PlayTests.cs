@@ -229,6 +229,13 @@ public class PlayTests
 		Do("goto Criminal");
 		Do("tap btn_Attack");
 		Run.Wait(1);
+		// Facebook opens the page and grants its gem once.
+		int shared = Host.Lines.Count;
+		Run.Tap("btn_Facebook");
+		Run.Tap("btn_Facebook");
+		Assert.Equal(2, Run.Since(shared).Count(l => l.StartsWith("url: http://www.facebook.com/")));
+		UserPrefs.Load();
+		Assert.Equal(Constants.CHALLENGE_GEMS[0][0] + 1, UserPrefs.totalGems);
 		Run.Tap("btn_Restart");
 		Run.Wait(1);
 		Assert.DoesNotContain("QuestComplete", Run.Look());
@@ -272,6 +279,26 @@ public class PlayTests
 		Run.Wait(100);
 		Assert.Equal("CHALLENGE FAILED!", Shown("lbl_QuestHeading"));
 		Assert.Contains("ads: level-end ad shown", Run.Since(from));
+		Assert.Equal(0, Host.Errors);
+	}
+
+	// The second entry into play, then the main menu: the rate popup a second later; Rate now is saved.
+	[Fact]
+	public void TheRatePopupComesOnTheSecondReturnToTheMenu()
+	{
+		Run.ToPlay(Trained);
+		Run.Tap("btn_Pause");
+		Run.Tap("btn_Resume");
+		Run.Tap("btn_Pause");
+		Run.Tap("btn_Home");
+		Run.Wait(0.9f);
+		Assert.DoesNotContain("LevelRateUs", Run.Look());
+		Run.Wait(0.2f);
+		Assert.Contains("panel LevelRateUs(Clone)", Run.Look());
+		Run.Tap("btn_RateNow");
+		Assert.DoesNotContain("LevelRateUs", Run.Look());
+		UserPrefs.Load();
+		Assert.True(UserPrefs.isRatesUS);
 		Assert.Equal(0, Host.Errors);
 	}
 

@@ -263,6 +263,32 @@ public class WorldTests
 		Assert.Equal(0, Host.Errors);
 	}
 
+	// Nothing in the game drives the enemy: its moves run on the test's own calls, a physics step each.
+	[Fact]
+	public void TheEnemyWalksRunsIdlesAndDeploysOnItsCalls()
+	{
+		Play();
+		NPCEnemy enemy = GameObject.Find("Enemy1").GetComponent<NPCEnemy>();
+		Animator animator = enemy.GetComponent<Animator>();
+		enemy.InitializeComponents();
+		enemy.SetParameters(1f, 3f);
+		float z = enemy.transform.position.z;
+		enemy.Navigate();
+		Run.Wait(0.02f);
+		Assert.Equal(z + 0.02f, enemy.transform.position.z, 4);
+		Assert.True(animator.GetBool("IsLocomotion"));
+		enemy.RunAwayFromPlayer();
+		Run.Wait(0.02f);
+		Assert.Equal(z + 0.08f, enemy.transform.position.z, 4);
+		Assert.Equal(1f, animator.GetFloat("Speed"));
+		enemy.NavigateRun();
+		Assert.True(animator.GetBool("IsIdle"));
+		enemy.NavigateBomb();
+		Assert.True(animator.GetBool("IsBoom"));
+		Assert.False(animator.GetBool("IsIdle"));
+		Assert.Equal(0, Host.Errors);
+	}
+
 	// The walk ends at the second-to-last point; away from the dog's sphere a civilian stands still.
 	[Fact]
 	public void ACivilianStopsAtItsLastWaypointAndOnlyWalksNearTheDog()

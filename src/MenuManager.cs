@@ -248,6 +248,8 @@ public class MenuManager : SingeltonBase<MenuManager>
 				break;
 			case GameManager.GameState.GAMEPLAY:
 				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);
+				// The pause from the back key shows an ad, as the pause button does.
+				SingeltonBase<AdsManager>.Instance.DisplayAd ();
 				break;
 			case GameManager.GameState.PAUSEMENU:
 				Destroy (GameObject.FindWithTag ("LevelExit"));			

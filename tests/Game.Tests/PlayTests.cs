@@ -71,10 +71,12 @@ public class PlayTests
 		Assert.DoesNotContain("LevelExit", Run.Look());
 		Assert.NotEqual(clock, Shown("lbl_TimeHUD"));
 
+		from = Host.Lines.Count;
 		Run.Key("Escape");
 		clock = Shown("lbl_TimeHUD");
 		Run.Wait(2);
 		Assert.Contains("panel LevelExit(Clone)", Run.Look());
+		Assert.Contains("ads: interstitial shown", Run.Since(from));
 		Assert.Equal(clock, Shown("lbl_TimeHUD"));
 		Run.Key("Escape");
 		Assert.DoesNotContain("LevelExit", Run.Look());
@@ -88,7 +90,6 @@ public class PlayTests
 
 		Run.Tap("btn_Pause");
 		Run.Tap("btn_Home");
-		Run.Wait(0.1f);
 		Assert.Contains("panel MainMenu(Clone)", Run.Look());
 		Run.Tap("btn_Play");
 		Assert.Contains("panel PlayerSelectionMenu(Clone)", Run.Look());

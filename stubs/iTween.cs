@@ -2,7 +2,6 @@
 // over `time` seconds of game time, then sends `oncomplete` and removes itself.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
@@ -11,11 +10,7 @@ public class iTween : MonoBehaviour {
 		linear
 	}
 
-	// Running tweens, so that a new MoveTo or RotateTo on an object can replace the old one.
-	static List<iTween> running = new List<iTween>();
-
 	string kind;
-	GameObject target;
 	float duration;
 	float elapsed;
 	Vector3 from;
@@ -43,23 +38,19 @@ public class iTween : MonoBehaviour {
 	}
 
 	static void Begin(GameObject target, string kind, Hashtable args, Vector3 from, Vector3 to) {
-		for (int i = running.Count - 1; i >= 0; i--) {
-			iTween old = running[i];
-			if (old == null) {
-				running.RemoveAt(i);
-			} else if ((object)old.target == (object)target && old.kind == kind) {
+		// A new tween replaces the object's running one of the same kind.
+		foreach (iTween old in target.GetComponents<iTween>()) {
+			if (!old.stopped && old.kind == kind) {
 				old.Stop();
 			}
 		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
-		tween.target = target;
 		tween.duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
 		tween.from = from;
 		tween.to = to;
 		tween.onComplete = args["oncomplete"] as string;
 		tween.onCompleteTarget = args["oncompletetarget"] as GameObject;
-		running.Add(tween);
 	}
 
 	static float ShortAngle(float from, float to) {
@@ -78,7 +69,6 @@ public class iTween : MonoBehaviour {
 			transform.localScale = from;
 		}
 		stopped = true;
-		running.Remove(this);
 		Destroy(this);
 	}
 
@@ -93,7 +83,6 @@ public class iTween : MonoBehaviour {
 			return;
 		}
 		stopped = true;
-		running.Remove(this);
 		if (!string.IsNullOrEmpty(onComplete)) {
 			GameObject receiver = onCompleteTarget != null ? onCompleteTarget : gameObject;
 			receiver.SendMessage(onComplete);

@@ -41,11 +41,6 @@ public class PlayTests
 		Run.Wait(12);
 	}
 
-	static bool ArrowShown()
-	{
-		return Host.Find("ArrowMesh").GetComponent<MeshRenderer>().enabled;
-	}
-
 	[Fact]
 	public void J8_HudPauseResumeResetHome()
 	{
@@ -159,9 +154,7 @@ public class PlayTests
 		Run.Wait(0.6f);
 		Assert.DoesNotContain("QuestPickPanel", Run.Look());
 
-		Run.Goto("ChallengeArea1");
-		Run.Wait(1);
-		Run.Tap("btn_Yes");
+		Accept("ChallengeArea1");
 		Run.Wait(5.5f);
 		Assert.Null(GameObject.FindWithTag("Quest"));
 		Run.Wait(1.5f);
@@ -171,7 +164,7 @@ public class PlayTests
 		Assert.Contains("lbl_TimeHUD: 1:25", look);
 		Assert.Contains("panel bg_Energy", look);
 		Assert.Equal(Host.Find("CameraPosition1_1").transform.position, Camera.main.transform.position);
-		Assert.True(ArrowShown());
+		Assert.True(Run.ArrowShown());
 		Run.Wait(5);
 		Assert.Contains("panel btn_Attack", Run.Look());
 		Assert.NotEqual(Host.Find("CameraPosition1_1").transform.position, Camera.main.transform.position);
@@ -269,7 +262,7 @@ public class PlayTests
 		Assert.Equal("CHALLENGE FAILED!", Shown("lbl_QuestHeading"));
 		Assert.Null(GameObject.FindWithTag("Quest"));
 		Assert.NotNull(Host.Find("ChallengeArea2"));
-		Assert.False(ArrowShown());
+		Assert.False(Run.ArrowShown());
 		Assert.DoesNotContain("ads: level-end ad shown", Run.Since(from));
 		Run.Wait(5);
 		Assert.DoesNotContain("QuestPickPanel", Run.Look());

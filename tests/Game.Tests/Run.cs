@@ -94,6 +94,12 @@ static class Run
 		return Host.Look();
 	}
 
+	// The hint arrow's mesh is on.
+	public static bool ArrowShown()
+	{
+		return Host.Find("ArrowMesh").GetComponent<MeshRenderer>().enabled;
+	}
+
 	// The lines printed since `from` (an index into Host.Lines).
 	public static string[] Since(int from)
 	{

@@ -22,8 +22,6 @@ public class WorldTests
 
 	static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
 
-	static bool ArrowShown() => GameObject.Find("ArrowMesh").GetComponent<MeshRenderer>().enabled;
-
 	// The hint arrow faces the point.
 	static bool ArrowAt(Vector3 point)
 	{
@@ -125,14 +123,14 @@ public class WorldTests
 		Run.Wait(6.5f);
 		// The quest cut-in holds the camera on the quest for 4 s.
 		Assert.True(Near(Camera.main.transform.position, At("CameraPosition1_3")));
-		Assert.True(ArrowShown() && ArrowAt(At("Bag")));
+		Assert.True(Run.ArrowShown() && ArrowAt(At("Bag")));
 		Run.Wait(4);
 		Run.Goto("Bag");
 		Run.Tap("btn_Trigger");
-		Assert.True(ArrowShown() && ArrowAt(At("Target")));
+		Assert.True(Run.ArrowShown() && ArrowAt(At("Target")));
 		Run.Goto("Target");
 		Run.Tap("btn_Trigger");
-		Assert.False(ArrowShown());
+		Assert.False(Run.ArrowShown());
 		Run.Wait(1);
 		Assert.Contains("panel QuestComplete(Clone)", Run.Look());
 		Assert.Equal(0, Host.Errors);
@@ -151,7 +149,7 @@ public class WorldTests
 		Variables.selectedChallengeID = 1;
 		arrows.EnableHintArrow();
 		Run.Wait(0.1f);
-		Assert.True(ArrowShown() && ArrowAt(new Vector3(0, 0, 20)));
+		Assert.True(Run.ArrowShown() && ArrowAt(new Vector3(0, 0, 20)));
 		arrows.UpdateArrowTarget();
 		Run.Wait(0.1f);
 		Assert.True(ArrowAt(new Vector3(0, 0, 40)));
@@ -163,7 +161,7 @@ public class WorldTests
 		Run.Wait(0.1f);
 		Assert.True(ArrowAt(new Vector3(30, 0, 0)));
 		arrows.HideArrow();
-		Assert.False(ArrowShown());
+		Assert.False(Run.ArrowShown());
 		Assert.Equal(0, Host.Errors);
 	}
 

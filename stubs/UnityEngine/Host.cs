@@ -785,6 +785,8 @@ namespace UnityEngine
 		// Clicks an active UI button of that name, else touches the screen where the object is.
 		public static bool Tap(string name)
 		{
+			// A click comes during a frame, after the Starts of what earlier frames made: it meets only started objects.
+			RunStarts();
 			List<GameObject> found = new List<GameObject>();
 			foreach (GameObject go in LiveObjects()) {
 				if (go.name == name && go.activeInHierarchy) {

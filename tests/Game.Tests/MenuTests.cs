@@ -97,6 +97,9 @@ public class MenuTests
 	{
 		Run.Start();
 		Run.Tap("btn_Play");
+		// Back from the area menu by the key: the menu that it builds takes the very next tap.
+		Run.Tap("btn_Play");
+		Run.Key("Escape");
 		Run.Tap("btn_Dog3");
 		string screen = Run.Look();
 		Has(screen.Split('\n'), "img_PlayerName: DogName3, 1", "img_RunStats: statsBar, 0.85", "img_JumpStats: statsBar, 0.85",

@@ -37,10 +37,12 @@ public class SubMenuManager : SingeltonBase<SubMenuManager> {
 
 	/// <summary>
 	/// The Home buttons load MenuScene, which happens at the end of the frame; MenuManager is kept
-	/// across scenes, so its Start does not run again and the main menu is built here instead.
+	/// across scenes, so its Start does not run again and the main menu is built here instead,
+	/// with the menu track back in place of the gameplay one that RaceManager started.
 	/// </summary>
 	IEnumerator StartMenuAfterLoad () {
 		yield return null;
 		SingeltonBase<MenuManager>.Instance.StartMenu ();
+		SingeltonBase<SoundManager>.Instance.setGameLevelSounds (GameManager.SoundState.MENUSOUND);
 	}
 }

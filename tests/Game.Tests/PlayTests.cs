@@ -84,8 +84,10 @@ public class PlayTests
 		Assert.NotNull(Host.Find("ChallengeArea1"));
 
 		Run.Tap("btn_Pause");
+		from = Host.Lines.Count;
 		Run.Tap("btn_Home");
 		Assert.Contains("panel MainMenu(Clone)", Run.Look());
+		Assert.Contains("audio: Music play menuBG", Run.Since(from));
 		Run.Tap("btn_Play");
 		Assert.Contains("panel PlayerSelectionMenu(Clone)", Run.Look());
 		Assert.Equal(0, Host.Errors);

@@ -8,6 +8,7 @@ public static partial class Scenes
 		RegisterMenu();
 		RegisterPlay();
 		RegisterShowcase();
+		RegisterCat();
 	}
 
 	// The audio singleton every scene holds; in a later scene the copy destroys itself, the first one lives on.

@@ -1,4 +1,4 @@
-// The start (the host's part): the scene "Showcase", holding the sibling pieces (wolf picker, cat, images, FPS, screenshot).
+// The start (the host's part): the scene "Showcase", holding the sibling pieces (wolf picker, images, FPS, screenshot; the cat has its own scene).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,13 +35,6 @@ public static partial class Scenes
 				Build.Box(wolf, 1.5f, false);
 				wolf.AddComponent<Animator>();
 			}
-
-			// Front right, nothing between it and the camera. The picker also acts on any tapped Player, so the cat has an Animator too.
-			GameObject cat = Build.Obj("Cat", null, "Player", 6, 0, 6);
-			cat.transform.rotation = Quaternion.Euler(0, 150, 0);
-			Build.Box(cat, 1f, false);
-			cat.AddComponent<Animator>();
-			cat.AddComponent<CatRotateScript>();
 
 			// tempScript builds each image's sprite from these textures; img1 must hold a 250 x 200 rect.
 			Texture2D[] textures = { Build.Tex("img1", 256, 256), Build.Tex("img2", 128, 128), Build.Tex("img3", 128, 128), Build.Tex("img4", 64, 64) };

@@ -104,7 +104,7 @@ public class CallsTests
 	[Fact]
 	public void J26_CatSweepsTo210AndMeowsWhenTapped()
 	{
-		Run.Start("Showcase");
+		Run.Start("Cat");
 		Run.Wait(5);
 		Assert.InRange(Host.Find("Cat").transform.eulerAngles.y, 209.5f, 210f);
 		int from = Host.Lines.Count;

@@ -32,10 +32,10 @@ public class QuestPanelCalloutController : MonoBehaviour
 			cancelBtn.blocksRaycasts = false;
 			if (Variables.isThiefEscaped) {
 					child.FindChild ("lbl_QuestHeading").gameObject.GetComponent<Text> ().text = "CHALLENGE FAILED!";
-					child.FindChild ("lbl_QuestDescription").gameObject.GetComponent<Text> ().text = "Time Over. Better luck next time";
+					child.FindChild ("lbl_QuestDescription").gameObject.GetComponent<Text> ().text = "Criminal escaped. Try to catch him again.";
 			} else {
 					child.FindChild ("lbl_QuestHeading").gameObject.GetComponent<Text> ().text = "CHALLENGE FAILED!";
-					child.FindChild ("lbl_QuestDescription").gameObject.GetComponent<Text> ().text = "Criminal escaped. Try to catch him again.";
+					child.FindChild ("lbl_QuestDescription").gameObject.GetComponent<Text> ().text = "Time Over. Better luck next time";
 			}
 
 			SingeltonBase<SoundManager>.Instance.playOtherSound(2);

@@ -262,6 +262,7 @@ public class PlayTests
 		Accept("ChallengeArea1");
 		Run.Wait(100);
 		Assert.Equal("CHALLENGE FAILED!", Shown("lbl_QuestHeading"));
+		Assert.Equal("Time Over. Better luck next time", Shown("lbl_QuestDescription"));
 		Assert.Null(GameObject.FindWithTag("Quest"));
 		Assert.NotNull(Host.Find("ChallengeArea2"));
 		Assert.False(Run.ArrowShown());

@@ -38,10 +38,10 @@ public class CoinLevel1 : Coin {
 			Variables.bronzeCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(0);
 			
-			// Once 5 bronze coins are collected a respawn is requested; the counter is not reset
-			// here.
+			// Once 5 bronze coins are collected a respawn is requested, and the count starts again.
 			if(Variables.bronzeCoinsCollected >= 5)
 			{
+				Variables.bronzeCoinsCollected = 0;
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnBronzeCoins();
 			}
 			

@@ -36,9 +36,10 @@ public class CoinLevel2 : Coin {
 			Variables.goldCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(1);
 			
-			// The gold respawn triggers at 3 pickups; the counter is not reset here.
+			// The gold respawn triggers at 3 pickups, and the count starts again.
 			if(Variables.goldCoinsCollected >= 3)
 			{
+				Variables.goldCoinsCollected = 0;
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnGoldCoins();
 			}
 			

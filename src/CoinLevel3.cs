@@ -36,9 +36,10 @@ public class CoinLevel3 : Coin {
 			Variables.platinumCoinsCollected++;
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(2);
 			
-			// The platinum respawn triggers at 2 pickups; the counter is not reset here.
+			// The platinum respawn triggers at 2 pickups, and the count starts again.
 			if(Variables.platinumCoinsCollected >= 2)
 			{
+				Variables.platinumCoinsCollected = 0;
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnPlatinumCoins();
 			}
 			

@@ -47,9 +47,10 @@ public class Gem : Collectible {
 			GameObject.FindWithTag("lbl_GemsHUD").GetComponent<Text>().text = UserPrefs.totalGems.ToString();
 			SingeltonBase<SoundManager>.Instance.playCollectibleSound(3);
 			
-			// Respawn is requested once 2 gems are collected.
+			// Respawn is requested once 2 gems are collected, and the count starts again.
 			if(Variables.gemsCollected >= 2)
 			{
+				Variables.gemsCollected = 0;
 				GameObject.FindWithTag("Manager").GetComponent<CollectibleSpawnManager>().spawnGems();
 			}
 			

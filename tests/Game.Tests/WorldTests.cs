@@ -70,17 +70,19 @@ public class WorldTests
 		Assert.Equal(new[] { bronze[4] }, Shown("CoinBronze"));
 		Run.Goto(bronze[4]);
 		Assert.NotEmpty(Shown("CoinBronze"));
-		Assert.Equal(5, Variables.bronzeCoinsCollected);
+		Assert.Equal(0, Variables.bronzeCoinsCollected);
 
-		// As if earlier pickups had counted: one short of the count, nothing; at the count, a new walk.
+		// As if earlier pickups had counted: one short of the count, nothing; at the count, a new walk,
+		// and the count starts again.
 		OnManager<CollectibleSpawnManager>().spawnPlatinumCoins();
-		foreach (var (kind, count) in new[] { ("CoinGold", 3), ("CoinPlatinum", 2), ("Gem", 2) }) {
+		foreach (var (kind, count, collected) in new (string, int, System.Func<int>)[] { ("CoinGold", 3, () => Variables.goldCoinsCollected), ("CoinPlatinum", 2, () => Variables.platinumCoinsCollected), ("Gem", 2, () => Variables.gemsCollected) }) {
 			string[] before = Shown(kind);
 			Variables.goldCoinsCollected = Variables.platinumCoinsCollected = Variables.gemsCollected = count - 2;
 			Run.Goto(before[0]);
 			Assert.Equal(before.Length - 1, Shown(kind).Length);
 			Run.Goto(before[1]);
 			Assert.True(Shown(kind).Length > before.Length - 2, kind + " respawns at " + count);
+			Assert.Equal(0, collected());
 		}
 		Assert.Equal(0, Host.Errors);
 	}

@@ -311,11 +311,11 @@ public class ChallengeManager : SingletonForScripts<ChallengeManager> {
 
 	public void DestroyQuestPrefabs(){
 		
-		// Only valid for areas 0-9, as questSetup has ten rows. The object is looked up by the
-		// prefab's own name, so this must run while currentChallengeArea and selectedChallengeID
+		// Only valid for areas 0-9, as questSetup has ten rows. The object is looked up by its
+		// clone's name, so this must run while currentChallengeArea and selectedChallengeID
 		// still describe the spawned challenge.
 		string prefabName = questSetup [Variables.currentChallengeArea][Variables.selectedChallengeID].name;
-		Destroy (GameObject.Find (prefabName));
+		Destroy (GameObject.Find (prefabName + "(Clone)"));
 
 	}
 

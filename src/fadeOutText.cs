@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only FadeOut lowers alpha; Update reapplies the stored color every frame.
+/// Once Start sets fadeOut, each Update lowers alpha through FadeOut and applies the color.
 /// </summary>
 public class fadeOutText : MonoBehaviour {
 	private bool fadeIn, fadeOut;
@@ -24,6 +24,9 @@ public class fadeOutText : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (fadeOut) {
+			FadeOut();
+		}
 		GetComponent<Renderer>().material.color = color;
 	}
 	

@@ -355,10 +355,10 @@ public class WorldTests
 		Assert.Equal(20.4f, Turn(markBefore, mark.eulerAngles.y), 1);
 		Assert.Equal(61.2f, System.Math.Abs(Turn(0, glow.eulerAngles.z)) - glowBefore, 1);
 
-		GameObject text = GameObject.Find("FadingText");
-		text.SendMessage("FadeOut");
-		Run.Wait(0.02f);
-		Assert.Equal(0.99f, text.GetComponent<Renderer>().material.color.a, 3);
+		Material text = GameObject.Find("FadingText").GetComponent<Renderer>().material;
+		float alpha = text.color.a;
+		Run.Wait(0.1f);
+		Assert.True(text.color.a < alpha);
 	}
 
 	[Fact]

@@ -34,13 +34,12 @@ public class tempScript : MonoBehaviour {
 		{
 			Image i =(Image) gameObject.GetComponent<Image>();
 			
-			// Resize changes img2's size and contents, and the sprite is then built from img1
-			// using img2's dimensions.
+			// Resize gives img2 the size of the Image's current sprite before its sprite is built.
 			img2.Resize(i.sprite.texture.width,i.sprite.texture.height);
 			img2.Apply();
 			
 			
-			Sprite sp =  Sprite.Create(img1,new Rect(0,0,img2.width,img2.height),new Vector2(0.5f,0.5f));
+			Sprite sp =  Sprite.Create(img2,new Rect(0,0,img2.width,img2.height),new Vector2(0.5f,0.5f));
 			
 			i.sprite = sp;
 		}
@@ -48,12 +47,12 @@ public class tempScript : MonoBehaviour {
 		{
 			Image i =(Image) gameObject.GetComponent<Image>();
 			
-			// The sprite is built from img1 using img3's new 250 by 200 size.
+			// The sprite is built from img3 at its new 250 by 200 size.
 			img3.Resize(250,200);
 			img3.Apply();
 			
 			
-			Sprite sp =  Sprite.Create(img1,new Rect(0,0,img3.width,img3.height),new Vector2(0.5f,0.5f));
+			Sprite sp =  Sprite.Create(img3,new Rect(0,0,img3.width,img3.height),new Vector2(0.5f,0.5f));
 			
 			i.sprite = sp;
 		}

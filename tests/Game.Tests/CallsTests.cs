@@ -122,8 +122,8 @@ public class CallsTests
 		Run.Wait(1);
 		string screen = Run.Look();
 		Assert.Contains("img1: img1 250x200, 1", screen);
-		Assert.Contains("img2: img1 256x256, 1", screen);
-		Assert.Contains("img3: img1 250x200, 1", screen);
+		Assert.Contains("img2: img2 256x256, 1", screen);
+		Assert.Contains("img3: img3 250x200, 1", screen);
 		Assert.Contains("img4: img4 64x64, 1", screen);
 		Assert.Contains("FPS: FPS = 50.00", screen);
 		Run.Key("K");

@@ -31,9 +31,9 @@ public class CivilianController : NPCAlly
 	{		
 		if (obj.transform.Equals (wayPoints [wayPointIndex])) {
 			wayPointIndex++;
-			// Stops on reaching the second-to-last waypoint and resets the index to 0, but isBusy
-			// then keeps it idle for good.
-			if (wayPointIndex.Equals (wayPoints.Length - 1)) {
+			// Stops on reaching the last waypoint and resets the index to 0, but isBusy then keeps it
+			// idle for good.
+			if (wayPointIndex.Equals (wayPoints.Length)) {
 				isBusy = true;
 				wayPointIndex = 0;
 				NPCAnim.IdleAnimation();

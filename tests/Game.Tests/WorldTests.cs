@@ -289,7 +289,7 @@ public class WorldTests
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// The walk ends at the second-to-last point; away from the dog's sphere a civilian stands still.
+	// The walk ends at the last point; away from the dog's sphere a civilian stands still.
 	[Fact]
 	public void ACivilianStopsAtItsLastWaypointAndOnlyWalksNearTheDog()
 	{
@@ -302,7 +302,7 @@ public class WorldTests
 		Run.Goto("Civilian2");
 		Run.Wait(10);
 		float front = civilian.transform.position.z + 0.5f;
-		Assert.InRange(front, At("Civilian2Path/WayPoint2").z - 0.006f, At("Civilian2Path/WayPoint3").z - 0.005f);
+		Assert.InRange(front, At("Civilian2Path/WayPoint3").z - 0.006f, At("Civilian2Path/WayPoint3").z + 0.005f);
 		Run.Wait(5);
 		Assert.Equal(front, civilian.transform.position.z + 0.5f, 4);
 	}

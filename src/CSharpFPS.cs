@@ -17,11 +17,11 @@ public class CSharpFPS : MonoBehaviour
 
 	{
 		fps = GetComponent<Text>();
-		// Without a Text component the counter stays inactive; Update would then throw on
-		// fps.text.
+		// Without a Text component the counter turns itself off; Update would throw on fps.text.
 		if (!fps)
 		{
 			print("FramesPerSecond needs a GUIText component!");
+			enabled = false;
 			return;
 		}
 		// Caps the game at 60 frames per second as a side effect of this counter.

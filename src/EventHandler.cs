@@ -325,8 +325,8 @@ public class EventHandler : MonoBehaviour {
 			yield return new WaitForFixedUpdate();
 		}
 
-		// Forces full opacity, because the fade loop ends just short of t = 1.
-		radarTutorialPanel.alpha = 1;
+		// Full opacity, because the fade loop ends just short of t = 1; hidden while a challenge is on.
+		radarTutorialPanel.alpha = Variables.isChallengeOn ? 0 : 1;
 
 		yield return new WaitForSeconds(5);
 

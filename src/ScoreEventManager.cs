@@ -16,6 +16,8 @@ public class ScoreEventManager : SingletonForScripts<ScoreEventManager>
 
     public void showEventPanel()
     {
+        // A newer event keeps the panel for its own time.
+        CancelInvoke("hideEventPanel");
         eventCanvasGroup = GameObject.FindWithTag("Hud").transform.FindChild("TopCenter").FindChild("bg_Event").GetComponent<CanvasGroup>();
         eventCanvasGroup.alpha = 1;
     }

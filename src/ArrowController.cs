@@ -87,6 +87,7 @@ public class ArrowController : MonoBehaviour {
 			string targetName = Constants.ARROW_TARGETS[Variables.areaID][Variables.selectedChallengeID];
 			// Also matches instantiated copies, which Unity names with a "(Clone)" suffix.
 			string cloneTarget = targetName + "(Clone)";
+			currTarget = null;
 			foreach (GameObject go in allObjects)
 			{
 				if(go != null)
@@ -101,8 +102,8 @@ public class ArrowController : MonoBehaviour {
 		}
 
 		
-		// currTarget keeps its previous value if no name matched.
-		arrowRend.enabled = true;
+		// No arrow when no object matched.
+		arrowRend.enabled = currTarget != null;
 	}
 	
 	public void HideArrow()

@@ -90,9 +90,9 @@ public class cam : MonoBehaviour {
 		while(lerpPercentage < 100)
 		{
 			// Lerp the Postion away from second player's position along z
-			PositionX = Mathf.Lerp(CPositionX,CPositionX,(float)lerpPercentage/100);
-			PositionY = Mathf.Lerp(CPositionY,CPositionY,(float)lerpPercentage/100);
-			PositionZ = Mathf.Lerp(CPositionZ,CPositionZ+10,(float)lerpPercentage/100);
+			PositionX = Mathf.Lerp(CPositionX,CPositionX,lerpPercentage/100);
+			PositionY = Mathf.Lerp(CPositionY,CPositionY,lerpPercentage/100);
+			PositionZ = Mathf.Lerp(CPositionZ,CPositionZ+10,lerpPercentage/100);
 
 			transform.position = new Vector3(PositionX,PositionY,PositionZ);
 			// Overshoots past 100 slightly, which the return loop counts down from.
@@ -115,9 +115,9 @@ public class cam : MonoBehaviour {
 		// Counting down, z runs from original z − 3 back toward original z + 5.
 		while(lerpPercentage > 0)
 		{
-			PositionX = Mathf.Lerp(cameraOriginalPosition.x,cameraOriginalPosition.x,(float)lerpPercentage/100);
-			PositionY = Mathf.Lerp(cameraOriginalPosition.y,cameraOriginalPosition.y,(float)lerpPercentage/100);
-			PositionZ = Mathf.Lerp(cameraOriginalPosition.z+5,cameraOriginalPosition.z-3,(float)lerpPercentage/100);
+			PositionX = Mathf.Lerp(cameraOriginalPosition.x,cameraOriginalPosition.x,lerpPercentage/100);
+			PositionY = Mathf.Lerp(cameraOriginalPosition.y,cameraOriginalPosition.y,lerpPercentage/100);
+			PositionZ = Mathf.Lerp(cameraOriginalPosition.z+5,cameraOriginalPosition.z-3,lerpPercentage/100);
 
 			transform.position = new Vector3(PositionX,PositionY,PositionZ);
 			lerpPercentage -= 10*Time.deltaTime;

@@ -13,7 +13,7 @@ public class tempScript : MonoBehaviour {
 	void Start () {
 		if(gameObject.name.Equals("img1"))
 		{
-			Image i =(Image) gameObject.GetComponent<Image>();
+			Image i = gameObject.GetComponent<Image>();
 			
 			
 			// The rect is 250 by 200 pixels, so img1 must be at least that big.
@@ -23,7 +23,7 @@ public class tempScript : MonoBehaviour {
 		}
 		else if(gameObject.name.Equals("img4"))
 		{
-			Image i =(Image) gameObject.GetComponent<Image>();
+			Image i = gameObject.GetComponent<Image>();
 			
 			
 			Sprite sp =  Sprite.Create(img4,new Rect(0,0,img4.width,img4.height),new Vector2(0.5f,0.5f));
@@ -32,7 +32,7 @@ public class tempScript : MonoBehaviour {
 		}
 		else if(gameObject.name.Equals("img2"))
 		{
-			Image i =(Image) gameObject.GetComponent<Image>();
+			Image i = gameObject.GetComponent<Image>();
 			
 			// Resize gives img2 the size of the Image's current sprite before its sprite is built.
 			img2.Resize(i.sprite.texture.width,i.sprite.texture.height);
@@ -45,7 +45,7 @@ public class tempScript : MonoBehaviour {
 		}
 		else if(gameObject.name.Equals("img3"))
 		{
-			Image i =(Image) gameObject.GetComponent<Image>();
+			Image i = gameObject.GetComponent<Image>();
 			
 			// The sprite is built from img3 at its new 250 by 200 size.
 			img3.Resize(250,200);

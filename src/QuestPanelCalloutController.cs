@@ -17,19 +17,19 @@ public class QuestPanelCalloutController : MonoBehaviour
 		if (gameObject.name.Equals ("btn_No") || gameObject.name.Equals("btn_Yes"))
 			return;
 		Transform child = gameObject.transform.GetChild (0);
-		CanvasGroup submitBtn = child.FindChild ("btn_No").gameObject.GetComponent<CanvasGroup> ();
-		CanvasGroup cancelBtn = child.FindChild ("btn_Yes").gameObject.GetComponent<CanvasGroup> ();
+		CanvasGroup noBtn = child.FindChild ("btn_No").gameObject.GetComponent<CanvasGroup> ();
+		CanvasGroup yesBtn = child.FindChild ("btn_Yes").gameObject.GetComponent<CanvasGroup> ();
 		// A false questSuccessful means this panel reports a failure. It is reset to true so the
 		// next panel opens as a challenge offer.
 		if (!Variables.questSuccessful) {
 			Variables.questSuccessful = true;
 			// The failure panel has no usable buttons. It closes itself after 5 seconds.
-			submitBtn.alpha = 0;
-			submitBtn.interactable = false;
-			submitBtn.blocksRaycasts = false;
-			cancelBtn.alpha = 0;
-			cancelBtn.interactable = false;
-			cancelBtn.blocksRaycasts = false;
+			noBtn.alpha = 0;
+			noBtn.interactable = false;
+			noBtn.blocksRaycasts = false;
+			yesBtn.alpha = 0;
+			yesBtn.interactable = false;
+			yesBtn.blocksRaycasts = false;
 			if (Variables.isThiefEscaped) {
 					child.FindChild ("lbl_QuestHeading").gameObject.GetComponent<Text> ().text = "CHALLENGE FAILED!";
 					child.FindChild ("lbl_QuestDescription").gameObject.GetComponent<Text> ().text = "Criminal escaped. Try to catch him again.";
@@ -48,15 +48,15 @@ public class QuestPanelCalloutController : MonoBehaviour
 			int area=Variables.areaID;
 			// Indexed by areaID, so the order must match areas 0 to 10. For example, area 2 reads
 			// currentChallenge3.
-			int[] temp={UserPrefs.currentChallenge1,UserPrefs.currentChallenge2, UserPrefs.currentChallenge3, UserPrefs.currentChallenge4, UserPrefs.currentChallenge5,UserPrefs.currentChallenge6,UserPrefs.currentChallenge7,UserPrefs.currentChallenge8,UserPrefs.currentChallenge9,UserPrefs.currentChallenge10,UserPrefs.currentChallenge11};
-			submitBtn.alpha = 1;
-			submitBtn.interactable = true;
-			submitBtn.blocksRaycasts = true;
-			cancelBtn.alpha = 1;
-			cancelBtn.interactable = true;
-			cancelBtn.blocksRaycasts = true;
+			int[] currentChallenges={UserPrefs.currentChallenge1,UserPrefs.currentChallenge2, UserPrefs.currentChallenge3, UserPrefs.currentChallenge4, UserPrefs.currentChallenge5,UserPrefs.currentChallenge6,UserPrefs.currentChallenge7,UserPrefs.currentChallenge8,UserPrefs.currentChallenge9,UserPrefs.currentChallenge10,UserPrefs.currentChallenge11};
+			noBtn.alpha = 1;
+			noBtn.interactable = true;
+			noBtn.blocksRaycasts = true;
+			yesBtn.alpha = 1;
+			yesBtn.interactable = true;
+			yesBtn.blocksRaycasts = true;
 			child.FindChild ("lbl_QuestHeading").gameObject.GetComponent<Text> ().text = "START THE CHALLENGE?";
-			GameObject.FindWithTag("lbl_QuestDescription").GetComponent<Text>().text=Constants.CHALLENGE_DESCRIPTION[area][temp[area]];
+			GameObject.FindWithTag("lbl_QuestDescription").GetComponent<Text>().text=Constants.CHALLENGE_DESCRIPTION[area][currentChallenges[area]];
 		}
     }
 
@@ -90,9 +90,9 @@ public class QuestPanelCalloutController : MonoBehaviour
 
 	void DestroyPanel()
 	{
-		GameObject destroyer = GameObject.FindWithTag ("QuestPickPanel");
-		if (destroyer != null) {
-			Destroy(destroyer);
+		GameObject panel = GameObject.FindWithTag ("QuestPickPanel");
+		if (panel != null) {
+			Destroy(panel);
 			Resources.UnloadUnusedAssets();
 		}
 

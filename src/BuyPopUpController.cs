@@ -33,10 +33,10 @@ public class BuyPopUpController : MonoBehaviour
 				SingeltonBase<GAManager>.Instance.LogDesignEvent ("PlayerSelection:"+UserPrefs.playerID);
 				// Refreshes the selection menu's locks, buy panel and coin label before the popup
 				// is destroyed.
-				PlayerBuyController sc=GameObject.FindGameObjectWithTag("PlayerSelectionMenu").GetComponent<PlayerBuyController>();
-				sc.setButtonsStatus();
-				sc.setBuyPanel();
-				sc.setTotalCoins();
+				PlayerBuyController buyController=GameObject.FindGameObjectWithTag("PlayerSelectionMenu").GetComponent<PlayerBuyController>();
+				buyController.setButtonsStatus();
+				buyController.setBuyPanel();
+				buyController.setTotalCoins();
 				destroyBuyMenu();
 				if(isSourcePlayBtn)
 					SingeltonBase<MenuManager>.Instance.SwitchNextMenu();

@@ -23,9 +23,9 @@ public class PlayerBuyController : MonoBehaviour {
 
 	public void onBtnClick()
 	{
-		GameObject op =(GameObject) Instantiate(Resources.Load("uGUIMenus/BuyPopup"));
+		GameObject buyPopup =(GameObject) Instantiate(Resources.Load("uGUIMenus/BuyPopup"));
 		// Opened from the buy button, so after a purchase the player stays on this menu.
-		op.GetComponent<BuyPopUpController>().IsSourcePlayBtn=false;
+		buyPopup.GetComponent<BuyPopUpController>().IsSourcePlayBtn=false;
 	}
 
 

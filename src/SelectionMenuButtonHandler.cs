@@ -21,9 +21,9 @@ public class SelectionMenuButtonHandler : MonoBehaviour {
 	{
 		if (sender.name.Equals ("btn_Back")) {
 			// Closes any open buy popup so it doesn't stay over the previous menu.
-			GameObject op = GameObject.FindWithTag("BuyPopup");
-			if(op!=null){
-				Destroy(op);
+			GameObject buyPopup = GameObject.FindWithTag("BuyPopup");
+			if(buyPopup!=null){
+				Destroy(buyPopup);
 			}
 			// Saves so the selected dog persists.
 			UserPrefs.Save ();
@@ -38,8 +38,8 @@ public class SelectionMenuButtonHandler : MonoBehaviour {
                             SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
 							UserPrefs.Save ();
 						} else {
-							GameObject op =(GameObject) Instantiate(Resources.Load("uGUIMenus/BuyPopup"));
-							op.GetComponent<BuyPopUpController>().IsSourcePlayBtn=true;
+							GameObject buyPopup =(GameObject) Instantiate(Resources.Load("uGUIMenus/BuyPopup"));
+							buyPopup.GetComponent<BuyPopUpController>().IsSourcePlayBtn=true;
                     }
                 } 
 		else if (sender.name.Equals ("btn_Store")) {

@@ -194,19 +194,6 @@ public class ChallengeManager : SingletonForScripts<ChallengeManager> {
 			Instantiate (quest10Area[selectedChallenge]);
 		}
 
-		string type = string.Empty;
-
-		if (Variables.currentChallengeArea == 0
-			|| Variables.currentChallengeArea == 1
-			|| Variables.currentChallengeArea == 2
-			|| Variables.currentChallengeArea == 5
-		) {
-			type = "Indoor";
-		} 
-
-		else
-			type = "Outdoor";
-
 		// The numbers are joined with no separator: area 2, challenge 4 gives
 		// "GamePlay::LevelStart24".
 		SingeltonBase<GAManager>.Instance.LogDesignEvent ("GamePlay::LevelStart" + Variables.currentChallengeArea + selectedChallenge);
@@ -580,17 +567,6 @@ public class ChallengeManager : SingletonForScripts<ChallengeManager> {
 					RandomizeChallenge (10);
 				}
 			}
-
-			string type = string.Empty;
-
-			if (Variables.currentChallengeArea == 0
-			    || Variables.currentChallengeArea == 1
-			    || Variables.currentChallengeArea == 2
-			    || Variables.currentChallengeArea == 5
-			) {
-				type = "Indoor";
-			} else
-				type = "Outdoor";
 
 			// selectedChallenge still holds the finished challenge, not the next index stored
 			// above, so the event names what was completed. The numbers use the same format as

@@ -36,12 +36,9 @@ public class CollectibleSpawnManager : MonoBehaviour {
 	/// </summary>
 	public void spawnBronzeCoins(){
 		int count = 0;
-		bool[] isCollectable = new bool[coinsBronze.Length];
 		for (int i = 0; i < coinsBronze.Length; i++) {
 			int x = Random.Range (0, 2);
 			if (x == 0) {
-				isCollectable [i] = true;
-
 				coinsBronze [i].GetComponent<Coin> ().showCoin ();
 				count++;
 			}
@@ -56,12 +53,9 @@ public class CollectibleSpawnManager : MonoBehaviour {
 	/// </summary>
 	public void spawnGoldCoins(){
 		int count = 0;
-		bool[] isCollectable = new bool[coinsGold.Length];
 		for (int i = 0; i < coinsGold.Length; i++) {
 			int x = Random.Range (0, 2);
 			if (x == 0) {
-				isCollectable [i] = true;
-
 				coinsGold [i].GetComponent<Coin>().showCoin();
 				count++;
 			}
@@ -75,12 +69,9 @@ public class CollectibleSpawnManager : MonoBehaviour {
 	/// </summary>
 	public void spawnPlatinumCoins(){
 		int count = 0;
-		bool[] isCollectable = new bool[coinsPlatinum.Length];
 		for (int i = 0; i < coinsPlatinum.Length; i++) {
 			int x = Random.Range (0, 2);
 			if (x == 0) {
-				isCollectable [i] = true;
-
 				coinsPlatinum [i].GetComponent<Coin>().showCoin();
 				count++;
 			}
@@ -94,12 +85,9 @@ public class CollectibleSpawnManager : MonoBehaviour {
 	/// </summary>
 	public void spawnGems(){
 		int count = 0;
-		bool[] isCollectable = new bool[gems.Length];
 		for (int i = 0; i < gems.Length; i++) {
 			int x = Random.Range (0, 2);
 			if (x == 0) {
-				isCollectable [i] = true;
-
 				gems [i].GetComponent<Gem>().showGem();
 				count++;
 			}

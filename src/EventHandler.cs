@@ -457,16 +457,6 @@ public class EventHandler : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("AlignedArrow").transform.GetChild(0).GetComponent<ArrowDirectionController>().HideArrow();
 			Instantiate (Resources.Load ("uGUIMenus/QuestPickPanel"));
 
-			// adType is computed here but not used afterwards.
-			String adType = string.Empty;
-			
-			if(Variables.currentChallengeArea == 0 || Variables.currentChallengeArea == 1 || Variables.currentChallengeArea == 2 || Variables.currentChallengeArea == 5){
-				adType = "Indoor";
-			}
-			else{
-				adType = "Outdoor";
-			}
-			
 			SingeltonBase<GAManager>.Instance.LogDesignEvent ("GamePlay::LevelFail");
 			adsStatus++;
 			// After the increment adsStatus is at least 1, so an ad shows on the 2nd, 4th and

@@ -71,11 +71,6 @@ public class RaceManager : MonoBehaviour
 			manager.GetComponent<ArrowController>().HideArrow();
 			Instantiate(Resources.Load("uGUIMenus/QuestPickPanel"));
 			GameObject.FindWithTag("bg_Time").GetComponent<CanvasGroup>().alpha=0;
-			string area_text;
-			if(Variables.currentChallengeArea==0 || Variables.currentChallengeArea==1 || Variables.currentChallengeArea==2 || Variables.currentChallengeArea==5)
-				area_text="Indoor";
-			else
-				area_text="Outdoor";
 			// Counts failures for this manager's lifetime. An ad shows on every second failure:
 			// the 2nd, the 4th, and so on.
 			adsStatus++;

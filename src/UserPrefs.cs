@@ -118,27 +118,27 @@ public static class UserPrefs {
 	}
 
 	public static void Load () {
-		totalCoins = GetInt ("totalCoins", 0);
-		totalGems = GetInt ("totalGems", 0);
-		totalScore = GetInt ("totalScore", 0);
-		coinsCollected = GetInt ("coinsCollected", 0);
-		gemsCollected = GetInt ("gemsCollected", 0);
-		currentEpisode = GetInt ("currentEpisode", 1);
-		playerID = GetInt ("playerID", 0);
-		currentStoreMenuScreen = GetInt ("currentStoreMenuScreen", 0);
+		totalCoins = PlayerPrefs.GetInt ("totalCoins", 0);
+		totalGems = PlayerPrefs.GetInt ("totalGems", 0);
+		totalScore = PlayerPrefs.GetInt ("totalScore", 0);
+		coinsCollected = PlayerPrefs.GetInt ("coinsCollected", 0);
+		gemsCollected = PlayerPrefs.GetInt ("gemsCollected", 0);
+		currentEpisode = PlayerPrefs.GetInt ("currentEpisode", 1);
+		playerID = PlayerPrefs.GetInt ("playerID", 0);
+		currentStoreMenuScreen = PlayerPrefs.GetInt ("currentStoreMenuScreen", 0);
 		playerUnlockArray = GetBools ("playerUnlockArray", new bool[] { true, false, false, false });
 
-		currentChallenge1 = GetInt ("currentChallenge1", 0);
-		currentChallenge2 = GetInt ("currentChallenge2", 0);
-		currentChallenge3 = GetInt ("currentChallenge3", 0);
-		currentChallenge4 = GetInt ("currentChallenge4", 0);
-		currentChallenge5 = GetInt ("currentChallenge5", 0);
-		currentChallenge6 = GetInt ("currentChallenge6", 0);
-		currentChallenge7 = GetInt ("currentChallenge7", 0);
-		currentChallenge8 = GetInt ("currentChallenge8", 0);
-		currentChallenge9 = GetInt ("currentChallenge9", 0);
-		currentChallenge10 = GetInt ("currentChallenge10", 0);
-		currentChallenge11 = GetInt ("currentChallenge11", 0);
+		currentChallenge1 = PlayerPrefs.GetInt ("currentChallenge1", 0);
+		currentChallenge2 = PlayerPrefs.GetInt ("currentChallenge2", 0);
+		currentChallenge3 = PlayerPrefs.GetInt ("currentChallenge3", 0);
+		currentChallenge4 = PlayerPrefs.GetInt ("currentChallenge4", 0);
+		currentChallenge5 = PlayerPrefs.GetInt ("currentChallenge5", 0);
+		currentChallenge6 = PlayerPrefs.GetInt ("currentChallenge6", 0);
+		currentChallenge7 = PlayerPrefs.GetInt ("currentChallenge7", 0);
+		currentChallenge8 = PlayerPrefs.GetInt ("currentChallenge8", 0);
+		currentChallenge9 = PlayerPrefs.GetInt ("currentChallenge9", 0);
+		currentChallenge10 = PlayerPrefs.GetInt ("currentChallenge10", 0);
+		currentChallenge11 = PlayerPrefs.GetInt ("currentChallenge11", 0);
 		randomizeLocationChallenge = GetBools ("randomizeLocationChallenge", new bool[11]);
 
 		decorationPropsUnlockArray = DefaultDecorations ();
@@ -167,12 +167,8 @@ public static class UserPrefs {
 		PlayerPrefs.SetInt (key, value ? 1 : 0);
 	}
 
-	static int GetInt (string key, int defaultValue) {
-		return PlayerPrefs.HasKey (key) ? PlayerPrefs.GetInt (key) : defaultValue;
-	}
-
 	static bool GetBool (string key, bool defaultValue) {
-		return PlayerPrefs.HasKey (key) ? PlayerPrefs.GetInt (key) == 1 : defaultValue;
+		return PlayerPrefs.GetInt (key, defaultValue ? 1 : 0) == 1;
 	}
 
 	// Arrays are written as "1,0,0,0".

@@ -17,11 +17,6 @@ namespace UnityEngine
 			values[key] = value;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			object v;
